@@ -1,0 +1,181 @@
+using System;
+using System.Data;
+using System.Reflection;
+using System.Resources;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Interop;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+
+namespace Common
+{
+    /// <summary>
+    /// Debug log kept in a DataTable and mirrored into OutputText. DebugLevel is a bit mask of the
+    /// DebugLevel values to record. ShowLevel is a bit mask of the warning levels to display.
+    /// </summary>
+    public static class DebugPrint
+    {
+        public static long DebugLevel { get; set; }
+
+        public static RichTextBox OutputText { get; set; }
+
+        public static ShowWarningLevel ShowLevel { get; set; }
+
+        private static BitmapSource biNotes;
+        private static BitmapSource biWarning;
+        private static BitmapSource biError;
+        private static DataTable dtOutput;
+
+        static DebugPrint()
+        {
+            // 255 sets the low eight bits, so every debug category up to that bit is recorded.
+            DebugLevel = 255L;
+            ShowLevel = ShowWarningLevel.All;
+            dtOutput = new DataTable();
+            dtOutput.Columns.Add("DebugLevel", typeof(DebugLevel));
+            dtOutput.Columns.Add("WarningLevel", typeof(WarningLevel));
+            dtOutput.Columns.Add("Message", typeof(string));
+            ResourceManager resourceManager = new ResourceManager("Common.resource", Assembly.GetExecutingAssembly());
+            // Icons are turned into WPF bitmaps once here and shared by every paragraph the log
+            // adds.
+            biNotes = Imaging.CreateBitmapSourceFromHBitmap(((System.Drawing.Bitmap)resourceManager.GetObject("notes.png")).GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            biWarning = Imaging.CreateBitmapSourceFromHBitmap(((System.Drawing.Bitmap)resourceManager.GetObject("warning.png")).GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            biError = Imaging.CreateBitmapSourceFromHBitmap(((System.Drawing.Bitmap)resourceManager.GetObject("error.png")).GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+        }
+
+        /// <summary>
+        /// With LeaveParse, only rows whose DebugLevel has bit 1 set survive, and the box is
+        /// redrawn. Without it, every row goes but the box is left as it is until the next Refresh.
+        /// </summary>
+        public static void Clear(bool LeaveParse)
+        {
+            if (LeaveParse)
+            {
+                int num = 1;
+                int num2 = dtOutput.Rows.Count;
+                for (int i = 0; i < num2; i++)
+                {
+                    DataRow dataRow = dtOutput.Rows[i];
+                    if ((((int)dataRow["DebugLevel"]) & num) == 0)
+                    {
+                        dtOutput.Rows.Remove(dataRow);
+                        // Removing a row shifts the following rows down, so the index and count
+                        // step back to revisit this position.
+                        i--;
+                        num2--;
+                    }
+                }
+                Refresh();
+            }
+            else
+            {
+                dtOutput.Rows.Clear();
+            }
+        }
+
+        private static void Add2DataTable(DebugLevel level, WarningLevel warning, string strMessage)
+        {
+            DataRow dataRow = dtOutput.NewRow();
+            dataRow["DebugLevel"] = level;
+            dataRow["WarningLevel"] = warning;
+            dataRow["Message"] = strMessage;
+            dtOutput.Rows.Add(dataRow);
+        }
+
+        /// <summary>
+        /// Rebuilds the whole box from the stored rows, so a change to ShowLevel also applies to
+        /// earlier messages. Rows whose warning bit is not in ShowLevel are skipped.
+        /// </summary>
+        public static void Refresh()
+        {
+            if (OutputText != null)
+            {
+                OutputText.Document.Blocks.Clear();
+                int num = (int)ShowLevel;
+                foreach (DataRow row in dtOutput.Rows)
+                {
+                    DebugLevel debugLevel = (DebugLevel)row["DebugLevel"];
+                    WarningLevel warningLevel = (WarningLevel)row["WarningLevel"];
+                    string text = row["Message"].ToString();
+                    int num2 = (int)warningLevel;
+                    if ((num & num2) == 0)
+                    {
+                        continue;
+                    }
+                    System.Windows.Controls.Image image = new System.Windows.Controls.Image();
+                    Paragraph paragraph = new Paragraph();
+                    switch (warningLevel)
+                    {
+                        case WarningLevel.Notes:
+                            image.Source = biNotes;
+                            paragraph.Foreground = Brushes.Black;
+                            break;
+                        case WarningLevel.Warning:
+                            image.Source = biWarning;
+                            paragraph.Foreground = Brushes.Blue;
+                            break;
+                        case WarningLevel.Error:
+                            image.Source = biError;
+                            paragraph.Foreground = Brushes.Red;
+                            break;
+                    }
+                    image.Width = 10.0;
+                    image.Margin = new Thickness(0.0, 0.0, 3.0, 0.0);
+                    paragraph.Inlines.Add(image);
+                    paragraph.Inlines.Add(text);
+                    OutputText.Document.Blocks.Add(paragraph);
+                    OutputText.ScrollToEnd();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A message whose level is masked out, or sent while OutputText is null, is dropped
+        /// outright and not stored, so a later Refresh cannot show it.
+        /// </summary>
+        public static void OutputDebugString(DebugLevel level, WarningLevel warning, string strMessage)
+        {
+            if (((long)DebugLevel & (long)level) <= 0 || OutputText == null)
+            {
+                return;
+            }
+            ShowWarningLevel showLevel = ShowLevel;
+            int num = (int)warning;
+            if (((int)showLevel & num) != 0)
+            {
+                System.Windows.Controls.Image image = new System.Windows.Controls.Image();
+                Paragraph paragraph = new Paragraph();
+                switch (warning)
+                {
+                    case WarningLevel.Notes:
+                        image.Source = biNotes;
+                        paragraph.Foreground = Brushes.Black;
+                        break;
+                    case WarningLevel.Warning:
+                        image.Source = biWarning;
+                        paragraph.Foreground = Brushes.Blue;
+                        break;
+                    case WarningLevel.Error:
+                        image.Source = biError;
+                        paragraph.Foreground = Brushes.Red;
+                        break;
+                }
+                image.Width = 10.0;
+                image.Margin = new Thickness(0.0, 0.0, 3.0, 0.0);
+                paragraph.Inlines.Add(image);
+                paragraph.Inlines.Add(strMessage);
+                OutputText.Document.Blocks.Add(paragraph);
+                OutputText.ScrollToEnd();
+            }
+            // Stored even when ShowLevel hides it, so Refresh can show it if ShowLevel changes
+            // later.
+            Add2DataTable(level, warning, strMessage);
+        }
+
+        public static void JumpToOutput(string strMessage)
+        {
+        }
+    }
+}
