@@ -224,12 +224,13 @@ namespace Common
                     indexHead = str.IndexOf('\t');
                 }
 
-                // With a space cutter and no separator, str is left as it is and also returned, so
-                // a loop that calls this until str is empty never ends. The branch below for other
-                // cutters empties str instead.
+                // With no separator left, the whole string is the head and str is emptied, as for
+                // other cutters below.
                 if (indexHead == -1)
                 {
-                    return str;
+                    string strTemp = str;
+                    str = "";
+                    return strTemp;
                 }
             }
             else

@@ -46,8 +46,8 @@ namespace Common
         }
 
         /// <summary>
-        /// With LeaveParse, only rows whose DebugLevel has bit 1 set survive, and the box is
-        /// redrawn. Without it, every row goes but the box is left as it is until the next Refresh.
+        /// With LeaveParse, only rows whose DebugLevel has bit 1 set survive; without it, every row
+        /// goes. The box is redrawn in both cases.
         /// </summary>
         public static void Clear(bool LeaveParse)
         {
@@ -67,12 +67,12 @@ namespace Common
                         num2--;
                     }
                 }
-                Refresh();
             }
             else
             {
                 dtOutput.Rows.Clear();
             }
+            Refresh();
         }
 
         private static void Add2DataTable(DebugLevel level, WarningLevel warning, string strMessage)
@@ -174,8 +174,25 @@ namespace Common
             Add2DataTable(level, warning, strMessage);
         }
 
+        /// <summary>
+        /// Selects the first paragraph of the box whose text contains strMessage and brings it into
+        /// view.
+        /// </summary>
         public static void JumpToOutput(string strMessage)
         {
+            if (OutputText != null)
+            {
+                foreach (Block block in OutputText.Document.Blocks)
+                {
+                    TextRange textRange = new TextRange(block.ContentStart, block.ContentEnd);
+                    if (textRange.Text.Contains(strMessage))
+                    {
+                        block.BringIntoView();
+                        OutputText.Selection.Select(block.ContentStart, block.ContentEnd);
+                        break;
+                    }
+                }
+            }
         }
     }
 }

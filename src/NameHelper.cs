@@ -50,17 +50,15 @@ namespace Common
         }
 
         /// <summary>
-        /// Names of 8 or more characters are cut to exactly 8: the leading characters plus the
-        /// current index. For "FEEDSTREAM1" with index 12 the result is "FEEDST12". Shorter names
-        /// pass through unchanged.
+        /// Names longer than 8 characters are cut to exactly 8: the leading characters plus the
+        /// current index. For "FEEDSTREAM1" with index 12 the result is "FEEDST12". Names of 8 or
+        /// fewer characters pass through unchanged.
         /// </summary>
         public static string ConvertName(string strName, bool bIsStream)
         {
             if (ChangeName2HYSYS)
             {
-                // This test is >= 8, so names of exactly 8 characters are also rewritten, with the
-                // index appended.
-                if (strName.Length >= 8)
+                if (strName.Length > 8)
                 {
                     if (bIsStream)
                     {

@@ -201,8 +201,7 @@ namespace Common
             }
             else if (strExpress.ToUpper().Contains("MULT,") || strExpress.ToUpper().Contains("MULT "))
             {
-                // MULT is reported as MULTIPLY; the split then searches for the longer text.
-                strOperator = "MULTIPLY";
+                strOperator = "MULT";
             }
             else if (strExpress.ToUpper().Contains("DIVIDE,") || strExpress.ToUpper().Contains("DIVIDE "))
             {
