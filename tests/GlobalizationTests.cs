@@ -1,4 +1,3 @@
-using Common;
 using Xunit;
 
 namespace Common.Tests
