@@ -298,8 +298,10 @@ namespace Common
         {
             if (String.IsNullOrEmpty(str))
                 return null;
-            // Input with no '=' has only one piece, so indexing [1] below throws IndexOutOfRange.
+            // Input with no '=' has only one piece and gives null.
             string[] strArray = CutByEqual(str);
+            if (strArray.Length < 2)
+                return null;
             double dValue;
             // The result of TryParse is ignored, so text that does not parse stores 0.
             double.TryParse(strArray[1], out dValue);
@@ -410,6 +412,8 @@ namespace Common
             if (String.IsNullOrEmpty(str))
                 return null;
             string[] strArray = CutByEqual(str);
+            if (strArray.Length < 2)
+                return null;
             double dValue;
             double.TryParse(strArray[1], out dValue);
             value.Value = dValue;
@@ -417,9 +421,7 @@ namespace Common
             int indexOfRightPhrase = str.IndexOf(')');
             if ((indexOfLeftPhrase != -1) && (indexOfRightPhrase != -1) && (indexOfLeftPhrase < indexOfRightPhrase))
             {
-                string[] strArray2 = CutByComma(str.Substring(indexOfLeftPhrase + 1, indexOfRightPhrase - indexOfLeftPhrase - 1));
-                // Empty parentheses "()" make CutByComma return null, and reading Length then
-                // throws.
+                string[] strArray2 = CutByComma(str.Substring(indexOfLeftPhrase + 1, indexOfRightPhrase - indexOfLeftPhrase - 1)) ?? new string[0];
                 if (strArray2.Length >= 1)
                 {
                     switch (strArray2[0].ToString().Trim().ToUpper())
@@ -569,8 +571,8 @@ namespace Common
                 strArray = new string[] { _strValue, _strName };
             }
 
-            // A space-split line with only one token, such as " X", has no [1] and throws here.
-            value.Value = strArray[1];
+            // A space-split line with only one token, such as " X", has no value.
+            value.Value = strArray.Length > 1 ? strArray[1] : string.Empty;
             int indexOfLeftPhrase = str.IndexOf('(');
             int indexOfRightPhrase = str.IndexOf(')');
             if ((indexOfLeftPhrase != -1) && (indexOfRightPhrase != -1) && (indexOfLeftPhrase < indexOfRightPhrase))
@@ -612,6 +614,8 @@ namespace Common
             if (String.IsNullOrEmpty(str))
                 return null;
             string[] strArray = CutByEqual(str);
+            if (strArray.Length < 2)
+                return null;
             double dValue;
             double.TryParse(strArray[1], out dValue);
             value.Value = dValue;
@@ -628,7 +632,8 @@ namespace Common
             if (strArray2 == null)
                 return null;
             value.FirstUnit = strArray2[0];
-            value.SecondUnit = strArray2[1];
+            if (strArray2.Length > 1)
+                value.SecondUnit = strArray2[1];
             if (indexOfLeftPhrase == -1)
             {
                 return strArray[0];
@@ -654,8 +659,8 @@ namespace Common
         }
 
         /// <summary>
-        /// Reads "x,y/x,y/..." into a map from x to y. Segments whose first two items do not both
-        /// parse are skipped. A repeated x throws from Dictionary.Add. Returns null, not an empty
+        /// Reads "x,y/x,y/..." into a map from x to y. Segments that are empty, hold one item, or
+        /// whose first two items do not both parse are skipped. A repeated x throws from Dictionary.Add. Returns null, not an empty
         /// map, when no pair parses.
         /// </summary>
         public static Dictionary<double, double> GetTableValues(string str)
@@ -670,9 +675,7 @@ namespace Common
             {
                 string[] strArray2 = CutByComma(item.Trim());
                 double xValue, yValue;
-                // A segment with fewer than two comma items, such as an empty segment from a
-                // trailing '/', throws IndexOutOfRange here. It is not skipped.
-                if (double.TryParse(strArray2[0].Trim(), out xValue) && double.TryParse(strArray2[1].Trim(), out yValue))
+                if (strArray2 != null && strArray2.Length > 1 && double.TryParse(strArray2[0].Trim(), out xValue) && double.TryParse(strArray2[1].Trim(), out yValue))
                 {
                     dic.Add(xValue, yValue);
                 }
@@ -682,15 +685,15 @@ namespace Common
 
         /// <summary>
         /// Drops the leading keyword, up to the first space or tab, then truncates each x to int.
-        /// Keys 1.2 and 1.7 both become 1, and the second Add throws. A line with no pairs makes
-        /// GetTableValues return null, and foreach then throws.
+        /// Keys 1.2 and 1.7 both become 1, and the second Add throws. A line with no pairs gives an
+        /// empty map.
         /// </summary>
         public static Dictionary<int, double> GetIntDoubleDic(string str)
         {
             str = RemoveHead(str, ' ');
             Dictionary<int, double> dic = new Dictionary<int, double>();
             Dictionary<double, double> originalDic = GetTableValues(str);
-            foreach (KeyValuePair<double, double> kvp in originalDic)
+            foreach (KeyValuePair<double, double> kvp in originalDic ?? new Dictionary<double, double>())
             {
                 dic.Add((int)kvp.Key, kvp.Value);
             }
@@ -717,7 +720,7 @@ namespace Common
             
             Dictionary<int, DoubleValue> dic = new Dictionary<int, DoubleValue>();
             Dictionary<double, double> originalDic = GetTableValues(str);
-            foreach (KeyValuePair<double, double> kvp in originalDic)
+            foreach (KeyValuePair<double, double> kvp in originalDic ?? new Dictionary<double, double>())
             {
                 dic.Add((int)kvp.Key, new DoubleValue(strUnit, kvp.Value));
             }
@@ -748,7 +751,7 @@ namespace Common
             str = RemoveHead(str, ' ');
             Dictionary<int, TypeUnitValue> dic = new Dictionary<int, TypeUnitValue>();
             Dictionary<double, double> originalDic = GetTableValues(str);
-            foreach (KeyValuePair<double, double> kvp in originalDic)
+            foreach (KeyValuePair<double, double> kvp in originalDic ?? new Dictionary<double, double>())
             {
                 dic.Add((int)kvp.Key, new TypeUnitValue(strUnit, strType, kvp.Value));
             }
@@ -765,7 +768,7 @@ namespace Common
             bool bInstalled = false;
             try
             {
-                RegistryKey rk = Registry.LocalMachine.OpenSubKey("Software\\Aspentech\\Aspen Plus\\CurVer");
+                using RegistryKey rk = Registry.LocalMachine.OpenSubKey("Software\\Aspentech\\Aspen Plus\\CurVer");
                 if (rk != null)
                     bInstalled = true;
                 else
@@ -788,10 +791,11 @@ namespace Common
             if (String.IsNullOrEmpty(str))
                 return null;
             string[] strArray = CutByEqual(str);
+            if (strArray.Length < 2)
+                return null;
             
-            // With no '=', indexing [1] throws. With nothing after '=', CutByComma returns null
-            // and reading Length throws.
-            string[] strArray2 = CutByComma(strArray[1]);
+            // With nothing after '=', there is no range.
+            string[] strArray2 = CutByComma(strArray[1]) ?? new string[0];
 
             if (strArray2.Length == 2)
             {
@@ -928,7 +932,7 @@ namespace Common
 
                 string content = listStrSplits[i].Trim();
                 // 去掉结果值后面的逗号
-                if (content[content.Length - 1] == ',')
+                if (content.EndsWith(","))
                 {
                     content = content.Substring(0, content.Length - 1);
                 }
@@ -1082,14 +1086,13 @@ namespace Common
             {
                 end = strSource.IndexOf(propName, start);
                 int indexEnd = end + propName.Length;
-                // A match that ends at the end of the string, or a name that is never found (end
-                // -1), throws here, because indexEnd runs past the last character.
-                char tail = strSource[indexEnd];
-                if (tail == '=' || tail == '(' || tail == ',' || tail == ' ' || indexEnd == strSource.Length - 1)
+                // A match that ends at the end of the string has no tail and is taken as it is.
+                char tail = indexEnd < strSource.Length ? strSource[indexEnd] : '\0';
+                if (tail == '=' || tail == '(' || tail == ',' || tail == ' ' || indexEnd >= strSource.Length - 1)
                 {
                     foot = true;
                     start = end;
-                    end = indexEnd + 1;
+                    end = Math.Min(indexEnd + 1, strSource.Length);
                 }
                 else if (strSource[indexEnd - 1] == '(')
                 {
@@ -1128,8 +1131,8 @@ namespace Common
         {
             if (!propName.Contains('('))
                 return;
-            // A '(' with no ')' after it gives null here, and foreach then throws.
-            string[] strArrayBracket = CutByComma(GetParentheses(propName));
+            // A '(' with no ')' after it, or empty parentheses, give no items.
+            string[] strArrayBracket = CutByComma(GetParentheses(propName)) ?? new string[0];
             foreach (string item in strArrayBracket)
             {
                 double dValue;

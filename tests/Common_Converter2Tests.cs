@@ -54,21 +54,30 @@ namespace Common.Tests
             Assert.Equal("TEMP", ParseUtilty.GetDoubleValue("TEMP(F)=100", ref dv));
             Assert.Equal(100.0, dv.Value);
             Assert.Equal("F", dv.Unit);
+            Assert.Null(ParseUtilty.GetDoubleValue("TEMP", ref dv));
 
             TypeUnitValue tuv = ParseUtilty.GetTypeUnitValue("RATE(WT,KG/H)=50");
             Assert.Equal(("RATE", "WT", "KG/H", 50.0), (tuv.Name, tuv.Type, tuv.Unit, tuv.Value));
             tuv = ParseUtilty.GetTypeUnitValue("RATE(KG/H)=5");
             Assert.Equal((null, "KG/H"), (tuv.Type, tuv.Unit));
+            Assert.Equal(("RATE", 5.0), (ParseUtilty.GetTypeUnitValue("RATE()=5").Name, ParseUtilty.GetTypeUnitValue("RATE()=5").Value));
+            Assert.Null(ParseUtilty.GetTypeUnitValue("RATE", ref tuv));
 
             QualifierValue qv = new QualifierValue();
             Assert.Equal("SPGR", ParseUtilty.GetQualifierValue("SPGR(60)=0.8", ref qv));
             Assert.Equal("60", qv.Qualifier);
             Assert.Equal(0.8, qv.GetValueAsDouble());
             Assert.Equal(12, ParseUtilty.GetQualifierValue("NC 12").GetValueAsInt());
+            Assert.Equal("X", ParseUtilty.GetQualifierValue(" X", ref qv));
+            Assert.Equal(string.Empty, qv.Value);
 
             TwoUnitsDoubleValue tudv = new TwoUnitsDoubleValue();
             Assert.Equal("CP", ParseUtilty.GetTwoUnitsDoubleValue("CP(KJ,KG)=2.5", ref tudv));
             Assert.Equal(("KJ", "KG", 2.5), (tudv.FirstUnit, tudv.SecondUnit, tudv.Value));
+            tudv = new TwoUnitsDoubleValue();
+            Assert.Equal("CP", ParseUtilty.GetTwoUnitsDoubleValue("CP(KJ)=2.5", ref tudv));
+            Assert.Equal(("KJ", null), (tudv.FirstUnit, tudv.SecondUnit));
+            Assert.Null(ParseUtilty.GetTwoUnitsDoubleValue("CP(KJ,KG)", ref tudv));
 
             RangeValue rv = new RangeValue();
             Assert.Equal("CUT", ParseUtilty.GetRangeValue("CUT(3)=10,20", ref rv));
@@ -79,6 +88,10 @@ namespace Common.Tests
             int nStart = 0, nEnd = 0;
             rv.GetValueAsInt(ref nStart, ref nEnd);
             Assert.Equal((10, 20), (nStart, nEnd));
+            rv = new RangeValue();
+            Assert.Equal("CUT", ParseUtilty.GetRangeValue("CUT(3)=", ref rv));
+            Assert.Equal(("3", null), (rv.Qualifier, rv.StartValue));
+            Assert.Null(ParseUtilty.GetRangeValue("CUT(3)", ref rv));
         }
 
         [Fact]
@@ -101,6 +114,10 @@ namespace Common.Tests
             Assert.Equal(new[] { 1.5, 2.0 }, dicTable.Keys);
             Assert.Equal(new[] { 10.0, 20.0 }, dicTable.Values);
             Assert.Null(ParseUtilty.GetTableValues("A,B"));
+            Assert.Equal(new[] { 1.0, 3.0 }, ParseUtilty.GetTableValues("1,10//2/3,30/").Keys);
+            Assert.Empty(ParseUtilty.GetIntDoubleDic("TBP A,B"));
+            Assert.Empty(ParseUtilty.GetDoubleValueDic("TBP(F) A,B"));
+            Assert.Empty(ParseUtilty.GetTypeUniteDic("TBP(F,LV) A,B"));
 
             Dictionary<int, double> dicInt = ParseUtilty.GetIntDoubleDic("TBP 1.5,10/2,20");
             Assert.Equal(new[] { 1, 2 }, dicInt.Keys);
@@ -120,6 +137,9 @@ namespace Common.Tests
             List<PropertyPair> listPairs = ParseUtilty.GetPropertySplit(new List<string> { "C5+", "XC5+", "CHP" }, "XC5+=1.5, C5+=2.5, CHP=3");
             Assert.Equal(new[] { "XC5+", "C5+", "CHP" }, listPairs.Select(p => p.Name));
             Assert.Equal(new[] { "XC5+=1.5", "C5+=2.5", "CHP=3" }, listPairs.Select(p => p.Content));
+
+            listPairs = ParseUtilty.GetPropertySplit(new List<string> { "CHP", "CHP-BM" }, "CHP");
+            Assert.Equal(("CHP", "CHP"), (listPairs.Single().Name, listPairs.Single().Content));
         }
 
         [Fact]
@@ -136,6 +156,9 @@ namespace Common.Tests
             ParseUtilty.GetFlowbasisAndUnit("TEMP(60)", ref strBasis, ref strUnit, ref dRef);
             Assert.Equal(60.0, dRef);
             ParseUtilty.GetFlowbasisAndUnit("TEMP", ref strBasis, ref strUnit, ref dRef);
+            Assert.Equal(("lv", "KG/H", 60.0), (strBasis, strUnit, dRef));
+            ParseUtilty.GetFlowbasisAndUnit("RATE(W", ref strBasis, ref strUnit, ref dRef);
+            ParseUtilty.GetFlowbasisAndUnit("RATE()", ref strBasis, ref strUnit, ref dRef);
             Assert.Equal(("lv", "KG/H", 60.0), (strBasis, strUnit, dRef));
         }
 
