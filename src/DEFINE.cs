@@ -101,7 +101,12 @@ namespace Common
                 {
                     // The operator is split out wherever it occurs, so the expression is used only
                     // if it splits into exactly two parts. An ID that contains the operator text
-                    // gives more parts and leaves both references unset.
+                    // gives more parts and leaves both references unset. MULTIPLIEDBY is found in
+                    // any case, so it is split in any case too.
+                    if (OperatorName == "MULTIPLIEDBY")
+                    {
+                        strExpress = Regex.Replace(strExpress, OperatorName, OperatorName, RegexOptions.IgnoreCase);
+                    }
                     string[] strTmp = strExpress.Split(new string[] { OperatorName }, System.StringSplitOptions.RemoveEmptyEntries);
                     if (strTmp.Length == 2)
                     {
@@ -162,8 +167,8 @@ namespace Common
         {
             //The DEFINE expression can has two format: define A as 20 or define a as @calc1
             //So the first item can't be empty or a constant
-            if ((!string.IsNullOrEmpty(this.FirstRefType.ToUpper().Trim()) && this.FirstRefType.ToUpper().Trim().StartsWith("CALC")) ||
-                (!string.IsNullOrEmpty(this.SecondRefType.ToUpper().Trim()) && this.SecondRefType.ToUpper().Trim().StartsWith("CALC")))
+            if ((!string.IsNullOrEmpty(this.FirstRefType) && this.FirstRefType.ToUpper().Trim().StartsWith("CALC")) ||
+                (!string.IsNullOrEmpty(this.SecondRefType) && this.SecondRefType.ToUpper().Trim().StartsWith("CALC")))
             {
                 this.bLinkToCalculator = true;
             }
@@ -176,7 +181,7 @@ namespace Common
         /// </summary>
         private void SetValue(string strExpress, ref string Type, ref string ID, ref string Prop, ref bool bWetOrDry, bool bFirst)
         {
-            if (strExpress.ToUpper().Contains("COMP="))
+            if (strExpress.ToUpper().Contains("COMP=") || strExpress.ToUpper().Contains("COMPONENT="))
             {
                 strExpress = RemoveComponentDef(strExpress, bFirst);
             }
@@ -263,7 +268,7 @@ namespace Common
 
         /// <summary>
         /// A define is global when it has no first reference ID, when its second reference is a
-        /// calculator, or when either reference points outside this block, its feeds and its
+        /// calculator, or when a reference ID points outside this block, its feeds and its
         /// products.
         /// </summary>
         public void SetGlobalProperty(string ID, List<string> Feeds, List<string> Products)
@@ -274,12 +279,12 @@ namespace Common
             }
             else
             {
-                if (this.SecondRefType.StartsWith("CALC"))
+                if (this.SecondRefType.ToUpper().StartsWith("CALC"))
                 {
                     bGlobalDefine = true;
                 }
                 else if ((FirstRefID != ID && !Feeds.Contains(this.FirstRefID) && !Products.Contains(this.FirstRefID)) ||
-                         (SecondRefID != ID && !Feeds.Contains(this.SecondRefID) && !Products.Contains(this.SecondRefID)))
+                         (!string.IsNullOrEmpty(SecondRefID) && SecondRefID != ID && !Feeds.Contains(this.SecondRefID) && !Products.Contains(this.SecondRefID)))
                 {
                     bGlobalDefine = true;
                 }
@@ -297,7 +302,7 @@ namespace Common
                 return;
             }
 
-            if (this.SecondRefType.StartsWith("CALC"))
+            if (this.SecondRefType.ToUpper().StartsWith("CALC"))
             {
                 bGlobalDefine = true;
             }

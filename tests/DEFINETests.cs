@@ -15,6 +15,12 @@ namespace Common.Tests
             Assert.Equal("PLUS", define.OperatorName);
             Assert.Equal(("STRM", "F2", "RATE"), (define.SecondRefType, define.SecondRefID, define.SecondRefProperty));
             Assert.False(define.bLinkToCalculator);
+
+            define = new DEFINE("DUTY AS STRM=F1 RATE multipliedby STRM=F2 RATE", "FLASH", "F1");
+            Assert.Equal(("MULTIPLIEDBY", "F1", "F2"), (define.OperatorName, define.FirstRefID, define.SecondRefID));
+
+            define = new DEFINE("DUTY AS STRM=F1 RATE PLUS STRM=PLUS RATE", "FLASH", "F1");
+            Assert.Equal(("PLUS", null, null), (define.OperatorName, define.FirstRefID, define.SecondRefID));
         }
 
         [Fact]
@@ -28,6 +34,10 @@ namespace Common.Tests
             Assert.Equal(("STRM", "F2", "RATE"), (define.SecondRefType, define.SecondRefID, define.SecondRefProperty));
             Assert.Equal((2, 2), (define.SecondRefCStartComp, define.SecondRefCEndComp));
             Assert.True(define.bDryRate);
+
+            define = new DEFINE("XF AS COLUMN=T1 COMPONENT=1,3 XFRAC", "COLUMN", "T1");
+            Assert.Equal(("COLUMN", "T1", "XFRAC"), (define.FirstRefType, define.FirstRefID, define.FirstRefProperty));
+            Assert.Equal((1, 3), (define.FirstRefCStartComp, define.FirstRefCEndComp));
         }
 
         [Fact]
@@ -64,6 +74,10 @@ namespace Common.Tests
             define = new DEFINE("DUTY AS 20", "FLASH", "H1");
             define.SetGlobalProperty("H1", listNone, listNone);
             Assert.True(define.bGlobalDefine);
+
+            define = new DEFINE("DUTY AS STRM=F1 RATE", "FLASH", "H1");
+            define.SetGlobalProperty("H1", new List<string> { "F1" }, listNone);
+            Assert.False(define.bGlobalDefine);
 
             define = new DEFINE("DUTY AS STRM=F1 RATE PLUS STRM=F2 RATE", "FLASH", "H1");
             define.SetGlobalProperty("H1", listNone, listNone, new List<string> { "F2" }, listNone);
