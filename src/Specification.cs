@@ -45,16 +45,16 @@ namespace Common
             // GetOperator also sets Operator, so this call must come before any use of Operator.
             OperatorName = GetOperator(SpecExpress);
 
-            // The operator may be followed by a comma or a space; the comma form is searched first
-            // so the split lands on the right occurrence.
-            bool containsComma = SpecExpress.Contains(OperatorName + ",");
+            // The operator may be followed by a comma or a space, in any case; the comma form is
+            // searched first so the split lands on the right occurrence.
+            bool containsComma = SpecExpress.ToUpper().Contains(OperatorName + ",");
             int skipIndex = -1;
             if (!string.IsNullOrEmpty(OperatorName))
             {
                 if (containsComma)
-                    skipIndex = SpecExpress.IndexOf(OperatorName + ",");
+                    skipIndex = SpecExpress.ToUpper().IndexOf(OperatorName + ",");
                 else
-                    skipIndex = SpecExpress.IndexOf(OperatorName + " ");
+                    skipIndex = SpecExpress.ToUpper().IndexOf(OperatorName + " ");
 
                 // skipIndex - 1 drops the separator just before the operator, so for "A B PLUS C
                 // VALUE=1" the primary part is "A B".
@@ -221,7 +221,7 @@ namespace Common
                 // that branch comes first.
                 strOperator = "RATION";
             }
-            else if (strExpress.ToUpper().Contains("RATI,") && !strExpress.ToUpper().Contains("RRATI,"))
+            else if ((strExpress.ToUpper().Contains("RATI,") || strExpress.ToUpper().Contains("RATI ")) && !strExpress.ToUpper().Contains("RRATI,") && !strExpress.ToUpper().Contains("RRATI "))
             {
                 strOperator = "RATI";
             }
@@ -309,7 +309,7 @@ namespace Common
                 this.bGlobalSpec = false;
                 return;
             }
-            if (this.ReferenceName.StartsWith("CALC"))
+            if (this.ReferenceName.ToUpper().StartsWith("CALC"))
             {
                 this.bGlobalSpec = true;
                 return;
@@ -333,7 +333,7 @@ namespace Common
             if (string.IsNullOrEmpty(this.ReferenceName))
                 return;
 
-            if (this.ReferenceName.StartsWith("CALC"))
+            if (this.ReferenceName.ToUpper().StartsWith("CALC"))
             {
                 this.bGlobalSpec = true;
                 return;

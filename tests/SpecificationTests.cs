@@ -26,6 +26,8 @@ namespace Common.Tests
         [InlineData("MINUS,", Specification.OperatorType.minus)]
         [InlineData("MULT", Specification.OperatorType.times)]
         [InlineData("RATIO", Specification.OperatorType.divide)]
+        [InlineData("RATI", Specification.OperatorType.divide)]
+        [InlineData("plus", Specification.OperatorType.plus)]
         public void EachOperatorFamilySplitsPrimaryFromReference(string strOperator, Specification.OperatorType type)
         {
             Specification spec = new Specification("STRM=S1 RATE(M) " + strOperator + " STRM=S2 RATE(M) VALUE=2", "FLASH", "F1");
