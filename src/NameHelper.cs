@@ -84,9 +84,9 @@ namespace Common
                         // keeps 7 source characters and index 100 keeps 5.
                         int nTemp = bIsStream ? nStreamIndex.ToString().Length : nEquipmentIndex.ToString().Length;
                         newName = strName.Substring(0, 8 - nTemp) + (bIsStream ? nStreamIndex.ToString() : nEquipmentIndex.ToString());
-                        // A candidate already present as a key is skipped by advancing the index.
-                        // Keys include names registered through NotesName.
-                        if (bIsStream ? dictStream.ContainsKey(newName) : dictEquipment.ContainsKey(newName))
+                        // A candidate already given out, or registered through NotesName, is skipped
+                        // by advancing the index.
+                        if (bIsStream ? dictStream.ContainsValue(newName) : dictEquipment.ContainsValue(newName))
                         {
                             if (bIsStream)
                             {

@@ -28,6 +28,14 @@ namespace Common.Tests
             Assert.Equal("FEEDSTR1", NameHelper.ConvertName("FEEDSTREAM2", true));
             Assert.Equal("FEEDSTR0", NameHelper.ConvertName("FEEDSTREAM1", true));
             Assert.Equal("FEEDSTR0", NameHelper.ConvertName("FEEDSTREAM1", false));
+
+            NameHelper.Reset();
+            Assert.Equal("ABCDEF10", NameHelper.ConvertName("ABCDEF1FEED", true));
+            for (int i = 1; i < 10; i++)
+            {
+                NameHelper.ConvertName("PRODUCT" + i + "X", true);
+            }
+            Assert.Equal("ABCDEF11", NameHelper.ConvertName("ABCDEFPROD", true));
         }
 
         [Fact]
