@@ -62,8 +62,8 @@ namespace Common
                     // EDR counts as installed only when the AspenTech\B-JAC key exists under
                     // HKLM\SOFTWARE. Any exception during the lookup is logged and treated as not
                     // installed.
-                    RegistryKey rkCU = Registry.LocalMachine.OpenSubKey(@"SOFTWARE");
-                    RegistryKey rkPlatform = rkCU.OpenSubKey(@"AspenTech");
+                    using RegistryKey rkCU = Registry.LocalMachine.OpenSubKey(@"SOFTWARE");
+                    using RegistryKey rkPlatform = rkCU.OpenSubKey(@"AspenTech");
                     if (rkPlatform != null && rkPlatform.OpenSubKey("B-JAC") != null)
                     {
                         isEDRInstall = true;
@@ -126,7 +126,7 @@ namespace Common
         public static void ReSetStatus()
         {
             IsEosHYSYSProp = true;
-            IsBalanceStreamRef = true;
+            IsBalanceStreamRef = false;
         }
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode", Justification = "Called from XAML"), System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1801:ReviewUnusedParameters", MessageId = "sender")]
