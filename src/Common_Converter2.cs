@@ -660,8 +660,8 @@ namespace Common
 
         /// <summary>
         /// Reads "x,y/x,y/..." into a map from x to y. Segments that are empty, hold one item, or
-        /// whose first two items do not both parse are skipped. A repeated x throws from Dictionary.Add. Returns null, not an empty
-        /// map, when no pair parses.
+        /// whose first two items do not both parse are skipped. A repeated x throws from
+        /// Dictionary.Add. Returns null, not an empty map, when no pair parses.
         /// </summary>
         public static Dictionary<double, double> GetTableValues(string str)
         {
