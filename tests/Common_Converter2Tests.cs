@@ -60,7 +60,8 @@ namespace Common.Tests
             Assert.Equal(("RATE", "WT", "KG/H", 50.0), (tuv.Name, tuv.Type, tuv.Unit, tuv.Value));
             tuv = ParseUtilty.GetTypeUnitValue("RATE(KG/H)=5");
             Assert.Equal((null, "KG/H"), (tuv.Type, tuv.Unit));
-            Assert.Equal(("RATE", 5.0), (ParseUtilty.GetTypeUnitValue("RATE()=5").Name, ParseUtilty.GetTypeUnitValue("RATE()=5").Value));
+            tuv = ParseUtilty.GetTypeUnitValue("RATE()=5");
+            Assert.Equal(("RATE", 5.0), (tuv.Name, tuv.Value));
             Assert.Null(ParseUtilty.GetTypeUnitValue("RATE", ref tuv));
 
             QualifierValue qv = new QualifierValue();
