@@ -7,9 +7,9 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// ParseUtilty and Report, the classes of Common_Converter2.cs.
+    /// ParseUtilty and Report, the classes of ParseUtilty.cs.
     /// </summary>
-    public class Common_Converter2Tests
+    public class ParseUtiltyTests
     {
         [Fact]
         public void KeywordLinesAreSplit()
