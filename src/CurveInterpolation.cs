@@ -34,20 +34,20 @@ namespace Common
                 else
                 {
                     // Take the last index whose X is not above x0. Here X[2] < x0 < X[len-3], so
-                    // num + 2 stays inside the array. Example: X={0,1,2,3,4,5} with x0=2.5 gives
-                    // num=2 and the window X[2..4].
-                    int num = 0;
+                    // start + 2 stays inside the array. Example: X={0,1,2,3,4,5} with x0=2.5 gives
+                    // start=2 and the window X[2..4].
+                    int start = 0;
                     for (int k = 0; k <= ExperimentalX.Length - 1; k++)
                     {
                         if (x0 >= ExperimentalX[k])
                         {
-                            num = k;
+                            start = k;
                         }
                     }
                     for (int l = 0; l <= 2; l++)
                     {
-                        x[l] = ExperimentalX[num + l];
-                        y[l] = ExperimentalY[num + l];
+                        x[l] = ExperimentalX[start + l];
+                        y[l] = ExperimentalY[start + l];
                     }
                 }
                 return LagrangeInterpolation(x, y, x0, 2);
@@ -66,21 +66,20 @@ namespace Common
         /// </summary>
         public static double LagrangeInterpolation(double[] x, double[] y, double x0, int order)
         {
-            double num = 0.0;
-            int num2;
-            for (num2 = 0; num2 <= order; num2++)
+            double sum = 0.0;
+            for (int j = 0; j <= order; j++)
             {
-                double num3 = 1.0;
+                double term = 1.0;
                 for (int i = 0; i <= order; i++)
                 {
-                    if (num2 != i)
+                    if (j != i)
                     {
-                        num3 = num3 * (x0 - x[i]) / (x[num2] - x[i]);
+                        term = term * (x0 - x[i]) / (x[j] - x[i]);
                     }
                 }
-                num += y[num2] * num3;
+                sum += y[j] * term;
             }
-            return num;
+            return sum;
         }
     }
 }
