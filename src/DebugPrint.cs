@@ -53,18 +53,17 @@ namespace Common
         {
             if (LeaveParse)
             {
-                int num = 1;
-                int num2 = dtOutput.Rows.Count;
-                for (int i = 0; i < num2; i++)
+                int rowCount = dtOutput.Rows.Count;
+                for (int i = 0; i < rowCount; i++)
                 {
                     DataRow dataRow = dtOutput.Rows[i];
-                    if ((((int)dataRow["DebugLevel"]) & num) == 0)
+                    if ((((int)dataRow["DebugLevel"]) & (int)Common.DebugLevel.Parse) == 0)
                     {
                         dtOutput.Rows.Remove(dataRow);
                         // Removing a row shifts the following rows down, so the index and count
                         // step back to revisit this position.
                         i--;
-                        num2--;
+                        rowCount--;
                     }
                 }
             }
@@ -93,14 +92,12 @@ namespace Common
             if (OutputText != null)
             {
                 OutputText.Document.Blocks.Clear();
-                int num = (int)ShowLevel;
+                int showMask = (int)ShowLevel;
                 foreach (DataRow row in dtOutput.Rows)
                 {
-                    DebugLevel debugLevel = (DebugLevel)row["DebugLevel"];
                     WarningLevel warningLevel = (WarningLevel)row["WarningLevel"];
                     string text = row["Message"].ToString();
-                    int num2 = (int)warningLevel;
-                    if ((num & num2) == 0)
+                    if ((showMask & (int)warningLevel) == 0)
                     {
                         continue;
                     }
@@ -137,13 +134,11 @@ namespace Common
         /// </summary>
         public static void OutputDebugString(DebugLevel level, WarningLevel warning, string strMessage)
         {
-            if (((long)DebugLevel & (long)level) <= 0 || OutputText == null)
+            if ((DebugLevel & (long)level) <= 0 || OutputText == null)
             {
                 return;
             }
-            ShowWarningLevel showLevel = ShowLevel;
-            int num = (int)warning;
-            if (((int)showLevel & num) != 0)
+            if (((int)ShowLevel & (int)warning) != 0)
             {
                 System.Windows.Controls.Image image = new System.Windows.Controls.Image();
                 Paragraph paragraph = new Paragraph();
