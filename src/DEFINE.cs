@@ -110,7 +110,7 @@ namespace Common
                     string[] strTmp = strExpress.Split(new string[] { OperatorName }, System.StringSplitOptions.RemoveEmptyEntries);
                     if (strTmp.Length == 2)
                     {
-                        SetValue(strTmp[0].ToString().Trim(), ref FirstRefType, ref FirstRefID, ref FirstRefProperty, ref bDryRate, true);
+                        SetValue(strTmp[0].Trim(), ref FirstRefType, ref FirstRefID, ref FirstRefProperty, ref bDryRate, true);
                         this.FirstRefType = FirstRefType;
                         this.FirstRefID = FirstRefID;
                         this.FirstRefProperty = FirstRefProperty;
@@ -130,7 +130,7 @@ namespace Common
                             strTmp[1] = strTmp[1].Remove(0, 1);
                         }
 
-                        SetValue(strTmp[1].ToString().Trim(), ref FirstRefType, ref FirstRefID, ref FirstRefProperty, ref bDryRate, false);
+                        SetValue(strTmp[1].Trim(), ref FirstRefType, ref FirstRefID, ref FirstRefProperty, ref bDryRate, false);
                         this.SecondRefType = FirstRefType;
                         this.SecondRefID = FirstRefID;
                         this.SecondRefProperty = FirstRefProperty;
@@ -189,28 +189,28 @@ namespace Common
             string[] strTmp = ParseUtilty.CutBySpaceOrComma(strExpress);
             if (strTmp.Length == 2)
             {
-                string str1 = strTmp[0].ToString().Trim();
-                string str2 = strTmp[1].ToString().Trim();
+                string str1 = strTmp[0].Trim();
+                string str2 = strTmp[1].Trim();
                 string[] strTmp1;
                 if (str1.Contains("="))
                 {
                     strTmp1 = ParseUtilty.CutByEqual(str1);
-                    Type = strTmp1[0].ToString().Trim();
-                    ID = strTmp1[1].ToString().Trim();
+                    Type = strTmp1[0].Trim();
+                    ID = strTmp1[1].Trim();
                     Prop = str2;
                 }
                 else
                 {
                     strTmp1 = ParseUtilty.CutByEqual(str2);
-                    Type = strTmp1[0].ToString().Trim();
-                    ID = strTmp1[1].ToString().Trim();
+                    Type = strTmp1[0].Trim();
+                    ID = strTmp1[1].Trim();
                     Prop = str1;
                 }
             }
             else if (strTmp.Length == 1)
             {
                 //The defined value was a constant
-                Prop = strTmp[0].ToString().Trim();
+                Prop = strTmp[0].Trim();
             }
             else
             {
@@ -230,8 +230,8 @@ namespace Common
                         else
                         {
                             string[] strTmp1 = ParseUtilty.CutByEqual(str);
-                            Type = strTmp1[0].ToString().Trim();
-                            ID = strTmp1[1].ToString().Trim();
+                            Type = strTmp1[0].Trim();
+                            ID = strTmp1[1].Trim();
                         }
                     }
                     else

@@ -110,9 +110,9 @@ namespace Common
             List<string> arrayList = new List<string>();
             for (int i = 0; i < strArray.Length; i++)
             {
-                if (!String.IsNullOrEmpty(strArray[i].ToString()))
+                if (!String.IsNullOrEmpty(strArray[i]))
                 {
-                    arrayList.Add(strArray[i].ToString().Trim());
+                    arrayList.Add(strArray[i].Trim());
                 }
             }
             return arrayList.ToArray();
@@ -424,7 +424,7 @@ namespace Common
                 string[] strArray2 = CutByComma(str.Substring(indexOfLeftPhrase + 1, indexOfRightPhrase - indexOfLeftPhrase - 1)) ?? new string[0];
                 if (strArray2.Length >= 1)
                 {
-                    switch (strArray2[0].ToString().Trim().ToUpper())
+                    switch (strArray2[0].Trim().ToUpper())
                     {
                         case "WT":
                         case "W":

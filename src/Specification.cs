@@ -374,7 +374,7 @@ namespace Common
             string StrTmp = string.Empty;
             for (int j = 0; j < tokenArray.Length; ++j)
             {
-                StrTmp = tokenArray[j].ToString().Trim();
+                StrTmp = tokenArray[j].Trim();
                 if (StrTmp.Contains("="))
                 {
                     // PHASE property in spec form (PHASE= T/ PHASE=L / PHASE=V)
@@ -382,22 +382,22 @@ namespace Common
                     if (StrTmp.ToUpper().StartsWith("PHASE"))
                     {
                         if (bPrimary)
-                            _PrimaryPHASE = tmpArray[1].ToString().Trim();
+                            _PrimaryPHASE = tmpArray[1].Trim();
                         else
-                            _ReferencePHASE = tmpArray[1].ToString().Trim();
+                            _ReferencePHASE = tmpArray[1].Trim();
                     }
                     else if (StrTmp.ToUpper().StartsWith("TRAY"))
                     {
                         // int.Parse throws on a non-integer tray, which aborts the whole
                         // constructor.
                         if (bPrimary)
-                            PrimaryTrayNumber = int.Parse(tmpArray[1].ToString().Trim());
+                            PrimaryTrayNumber = int.Parse(tmpArray[1].Trim());
                         else
-                            ReferenceTrayNumber = int.Parse(tmpArray[1].ToString().Trim());
+                            ReferenceTrayNumber = int.Parse(tmpArray[1].Trim());
                     }
                     else if (StrTmp.ToUpper().StartsWith("ID="))
                     {
-                        SpecID = tmpArray[1].ToString().Trim();
+                        SpecID = tmpArray[1].Trim();
                     }
                     else if (StrTmp.ToUpper().Trim().StartsWith("REFT"))
                     {
@@ -412,13 +412,13 @@ namespace Common
                         // STREAM=S1 gives name STREAM and ID S1.
                         if (bPrimary)
                         {
-                            PrimaryName = tmpArray[0].ToString().Trim();
-                            PrimaryID = tmpArray[1].ToString().Trim();
+                            PrimaryName = tmpArray[0].Trim();
+                            PrimaryID = tmpArray[1].Trim();
                         }
                         else 
                         {
-                            ReferenceName = tmpArray[0].ToString().Trim();
-                            ReferenceID = tmpArray[1].ToString().Trim();
+                            ReferenceName = tmpArray[0].Trim();
+                            ReferenceID = tmpArray[1].Trim();
                         }
                     }
                 }
@@ -500,7 +500,7 @@ namespace Common
 
             for (int j = 0; j < tmpArray2.Length; ++j)
             {
-                string strTmp = tmpArray2[j].ToString().Trim();
+                string strTmp = tmpArray2[j].Trim();
                 // Without "=", IndexOf gives -1 and the whole token is taken as the value.
                 string strValue = strTmp.Substring(strTmp.IndexOf("=") + 1);
                 // Value of spec 
