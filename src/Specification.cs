@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 
 namespace Common
@@ -533,20 +534,18 @@ namespace Common
         /// </summary>
         private string RemoveComponentDef(string strExpress, bool bPrimary)
         {
-           string strNew = string.Empty;
-           
-           System.Text.RegularExpressions.Regex regex1 = new System.Text.RegularExpressions.Regex(@"COMP\s*=\s*(\d+),\s*(\d+)", 
-               System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-           System.Text.RegularExpressions.MatchCollection matches = regex1.Matches(strExpress);
-           System.Text.RegularExpressions.Match match = null;
+           Regex regex1 = new Regex(@"COMP\s*=\s*(\d+),\s*(\d+)", 
+               RegexOptions.IgnoreCase);
+           MatchCollection matches = regex1.Matches(strExpress);
+           Match match = null;
            if (matches.Count == 1)
            {
                match = matches[0];
                return setComponentData(match, strExpress, bPrimary);
            }
 
-           System.Text.RegularExpressions.Regex regex2 = new System.Text.RegularExpressions.Regex(@"COMPONENT\s*=\s*(\d+),\s*(\d+)",
-               System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+           Regex regex2 = new Regex(@"COMPONENT\s*=\s*(\d+),\s*(\d+)",
+               RegexOptions.IgnoreCase);
            matches = regex2.Matches(strExpress);
            if (matches.Count == 1)
            {
@@ -554,8 +553,8 @@ namespace Common
                return setComponentData(match, strExpress, bPrimary);
            }
 
-           System.Text.RegularExpressions.Regex regex3 = new System.Text.RegularExpressions.Regex(@"COMP\s*=\s*(\d+)",
-               System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+           Regex regex3 = new Regex(@"COMP\s*=\s*(\d+)",
+               RegexOptions.IgnoreCase);
            matches = regex3.Matches(strExpress);
            if (matches.Count == 1)
            {
@@ -563,8 +562,8 @@ namespace Common
                return setComponentData(match, strExpress, bPrimary).Trim();
            }
 
-           System.Text.RegularExpressions.Regex regex4 = new System.Text.RegularExpressions.Regex(@"COMPONENT\s*=\s*(\d+)",
-               System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+           Regex regex4 = new Regex(@"COMPONENT\s*=\s*(\d+)",
+               RegexOptions.IgnoreCase);
            matches = regex4.Matches(strExpress);
            if (matches.Count == 1)
            {
@@ -579,7 +578,7 @@ namespace Common
         /// For "COMP=3,5 MOLE-FRAC" the start is 3 and the end 5; with one number both are the
         /// same. Groups.Count includes group 0, so 3 means two captured numbers.
         /// </summary>
-        private string setComponentData(System.Text.RegularExpressions.Match match, string strExpress, bool bPrimary)
+        private string setComponentData(Match match, string strExpress, bool bPrimary)
         {
             if (bPrimary)
             {
