@@ -62,9 +62,9 @@ namespace Common
                     // EDR counts as installed only when the AspenTech\B-JAC key exists under
                     // HKLM\SOFTWARE. Any exception during the lookup is logged and treated as not
                     // installed.
-                    using RegistryKey rkCU = Registry.LocalMachine.OpenSubKey(@"SOFTWARE");
-                    using RegistryKey rkPlatform = rkCU.OpenSubKey(@"AspenTech");
-                    if (rkPlatform != null && rkPlatform.OpenSubKey("B-JAC") != null)
+                    using RegistryKey rkSoftware = Registry.LocalMachine.OpenSubKey(@"SOFTWARE");
+                    using RegistryKey rkAspenTech = rkSoftware.OpenSubKey(@"AspenTech");
+                    if (rkAspenTech != null && rkAspenTech.OpenSubKey("B-JAC") != null)
                     {
                         isEDRInstall = true;
                     }
