@@ -495,13 +495,13 @@ namespace Common
             if (string.IsNullOrEmpty(strExpress))
                 return;
 
-            string[] tmpArray2 = ParseUtilty.CutByComma(strExpress);
-            if (tmpArray2.Length == 0)
+            string[] tokenArray = ParseUtilty.CutByComma(strExpress);
+            if (tokenArray.Length == 0)
                 return;
 
-            for (int j = 0; j < tmpArray2.Length; ++j)
+            for (int j = 0; j < tokenArray.Length; ++j)
             {
-                string strTmp = tmpArray2[j].Trim();
+                string strTmp = tokenArray[j].Trim();
                 // Without "=", IndexOf gives -1 and the whole token is taken as the value.
                 string strValue = strTmp.Substring(strTmp.IndexOf("=") + 1);
                 // Value of spec 
